@@ -73,7 +73,7 @@ namespace GoogleMobileAds.Common
 	/// </summary>
 	internal interface IGoogleMobileAdsBannerClient
 	{
-		void CreateBannerView(string adUnitId, AdSize adSize,
+		void CreateBannerView(string adUnitId, BannerSize adSize,
             AdPosition position);
 
 		void LoadAd(AdRequest request);

@@ -50,8 +50,8 @@ public class Preferences : MonoBehaviour {
     /// </summary>
     private void Load()
     {
-        // The default for the sound key is the field's initial value, 1, meaning on.
-        _sound = PlayerPrefs.GetInt("_sound: ", _sound);
+        // The default for the sound key is 1, meaning on.
+        _sound = PlayerPrefs.GetInt("_sound: ", 1);
         _levelNo = PlayerPrefs.GetInt("LevelNo", 1);
         _playerNo = PlayerPrefs.GetInt("PlayerNo", 1);
         _score = PlayerPrefs.GetInt("Score", 0);

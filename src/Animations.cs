@@ -13,9 +13,7 @@ public class Animations : MonoBehaviour {
 	public Animation myAnim;
 	// Use this for initialization
 	void Start () {
-		// Loads the main menu at once, so the splash never reaches the MovingParts tween chain;
-		// that chain is only reached if something else calls it.
-		Application.LoadLevel ("MainMenu");
+		MovingParts ();
 	}
 
 	void MovingParts()

@@ -42,8 +42,8 @@ namespace UnityEngine
 
 		static void Frame ()
 		{
-			Time.deltaTime = Step * Time.timeScale;
 			LoadPending ();
+			Time.deltaTime = Step * Time.timeScale;
 			// Objects activated during a Start start in the same frame.
 			for (bool again = true; again;) {
 				again = false;

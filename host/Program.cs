@@ -37,14 +37,13 @@ public static class Program
 	public static void Command (string line)
 	{
 		var words = line.Split (new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-		float[] numbers = words.Skip (2).Select (w => float.TryParse (w, NumberStyles.Float, CultureInfo.InvariantCulture, out var n) ? n : float.NaN).ToArray ();
-		float seconds;
-		if (words.Length == 2 && words[0] == "wait" && float.TryParse (words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
-			Engine.Run (seconds);
+		float[] numbers = words.Skip (1).Select (w => float.TryParse (w, NumberStyles.Float, CultureInfo.InvariantCulture, out var n) ? n : float.NaN).ToArray ();
+		if (words.Length == 2 && words[0] == "wait" && !float.IsNaN (numbers[0]))
+			Engine.Run (numbers[0]);
 		else if (words.Length == 2 && words[0] == "press")
 			Press (words[1]);
-		else if (words.Length == 4 && words[0] == "hit" && !numbers.Any (float.IsNaN))
-			Hit (words[1], numbers[0], numbers[1]);
+		else if (words.Length == 4 && words[0] == "hit" && !numbers.Skip (1).Any (float.IsNaN))
+			Hit (words[1], numbers[1], numbers[2]);
 		else if (words.Length == 2 && words[0] == "coin")
 			Coin (words[1]);
 		else if (words.Length == 1 && words[0] == "show")

@@ -49,7 +49,7 @@ public class Player : MonoBehaviour {
 		if ((other.gameObject.tag == "Enemy")){
 			
             // In levels 4 and 8 any enemy hit is fatal, and the countdown is stopped so it cannot
-            // also complete the level.
+            // also complete the level; the wrecked car deals no damage and takes no more.
             if (Preferences.Instance.LevelNo == 4 || Preferences.Instance.LevelNo == 8)
 			{
 				health = 0;
@@ -57,6 +57,7 @@ public class Player : MonoBehaviour {
 				Story story = FindObjectOfType<Story>();
 				if (story != null)
 					story.CancelInvoke("StartTimer");
+				return;
 			}
             else if (Preferences.Instance.LevelNo == 5 || Preferences.Instance.LevelNo == 9)
 			{

@@ -230,6 +230,11 @@ public class JobTests : Play
 		Run ("wait 10");
 		Assert.Equal (clock, Text ("Seconds"));
 		Assert.True (Shown ("GameOver"));
+		Assert.Single (output.ToString ().Split ('\n'), l => l.Trim () == "Game Over Function");
+		StartLevel (4);
+		Run ("hit Enemy1 20 10", "wait 3.1");
+		Assert.True (Shown ("GameOver"));
+		Assert.Equal (0, Prefs.Score);
 	}
 
 	[Fact]

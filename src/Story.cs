@@ -69,9 +69,9 @@ public class Story : MonoBehaviour {
 			seconds.text = secondsCounter.ToString();
 		}
 		
-		// On reaching 0, the seconds reset to 59 and the minutes drop by one, so each minute lasts
-		// 59 ticks.
-		if (secondsCounter <= 0){
+		// Past 0, the seconds reset to 59 and the minutes drop by one, so each minute lasts 60
+		// ticks.
+		if (secondsCounter < 0){
 			secondsCounter = 59;
 			seconds.text = secondsCounter.ToString();
 			

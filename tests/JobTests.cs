@@ -168,7 +168,7 @@ public class JobTests : Play
 		Assert.Equal ("02:59", Text ("Minutes") + ":" + Text ("Seconds"));
 		Run ("press Ok", "wait 2");
 		Assert.Equal ("02:57", Text ("Minutes") + ":" + Text ("Seconds"));
-		Run ("wait 180");
+		Run ("wait 181");
 		Assert.True (Shown ("LevelComplete") && !Shown ("Timer"));
 	}
 

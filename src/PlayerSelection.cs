@@ -188,7 +188,7 @@ public class PlayerSelection : MonoBehaviour {
 				{
 					// The same message is also shown when the car is already owned and the money
 					// would have been enough.
-					message.text = "Your current money (" + Preferences.Instance.Score + ") is less than the price".ToString();
+					message.text = "Your current money (" + Preferences.Instance.Score + ") is less than the price";
 					message.gameObject.SetActive(true);
 					// Each failed press starts its own timer, so an earlier timer can hide a newer
 					// message before its two seconds are up.
@@ -206,7 +206,7 @@ public class PlayerSelection : MonoBehaviour {
 				}
 				else
 				{
-					message.text = "Your current money (" + Preferences.Instance.Score + ") is less than the price".ToString();
+					message.text = "Your current money (" + Preferences.Instance.Score + ") is less than the price";
 					message.gameObject.SetActive(true);
 					StartCoroutine(WaitToHideMessage());
 				}
@@ -222,7 +222,7 @@ public class PlayerSelection : MonoBehaviour {
 				}
 				else
 				{
-					message.text = "Your current money (" + Preferences.Instance.Score + ") is less than the price".ToString();
+					message.text = "Your current money (" + Preferences.Instance.Score + ") is less than the price";
 					message.gameObject.SetActive(true);
 					StartCoroutine(WaitToHideMessage());
 				}
@@ -238,7 +238,7 @@ public class PlayerSelection : MonoBehaviour {
 				}
 				else
 				{
-					message.text = "Your current money (" + Preferences.Instance.Score + ") is less than the price".ToString();
+					message.text = "Your current money (" + Preferences.Instance.Score + ") is less than the price";
 					message.gameObject.SetActive(true);
 					StartCoroutine(WaitToHideMessage());
 				}

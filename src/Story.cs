@@ -42,7 +42,7 @@ public class Story : MonoBehaviour {
         Time.timeScale = 0f;
         instructionsPanel.SetActive(true);
         // stories needs one entry per level, indexed by LevelNo - 1.
-        txtStory.text = stories[Preferences.Instance.LevelNo-1].ToString ();
+        txtStory.text = stories[Preferences.Instance.LevelNo-1];
         print(stories[Preferences.Instance.LevelNo-1]);
         // SetUpdate(true) runs the tween on unscaled time so it moves while timeScale is zero.
         instructionsChild.transform.DOLocalMoveX(0, 0.5f).SetEase(Ease.OutBounce).SetUpdate(true);

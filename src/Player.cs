@@ -120,7 +120,7 @@ public class Player : MonoBehaviour {
 				enemy.GetComponent<RCC_AICarController>()._AIType = RCC_AICarController.AIType.FollowWaypoints;
 			}
 
-            GameObject body = Instantiate (destroyBody, gameObject.transform.position, Quaternion.identity)as GameObject;
+            Instantiate (destroyBody, gameObject.transform.position, Quaternion.identity);
 			Destroy (gameObject);
 			// GameOver itself waits three seconds before showing the panel.
 			GM.GameOver();
@@ -136,10 +136,10 @@ public class Player : MonoBehaviour {
 	
 	void OnTriggerEnter (Collider other) {
 		
-		if(other.transform.gameObject.tag == "Coin"){
+		if(other.gameObject.tag == "Coin"){
 			// The coin is hidden, not destroyed, and this coroutine on the player reactivates it
 			// after three scaled seconds.
-			other.transform.gameObject.SetActive(false);
+			other.gameObject.SetActive(false);
 			Preferences.Instance.Score += 50;
 			txtScore.text = Preferences.Instance.Score.ToString();
 			StartCoroutine(WaitToActiveCoin(other.gameObject));
@@ -148,6 +148,6 @@ public class Player : MonoBehaviour {
 	
 	IEnumerator WaitToActiveCoin(GameObject other){
 		yield return new WaitForSeconds (3f);
-		other.gameObject.SetActive (true);
+		other.SetActive (true);
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests : Play
+public class GameTests : Play
 {
 	static void StartLevel (int level)
 	{
